@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class DetectArea : MonoBehaviour
+{
+    public ActorControl mParentActorControl;
+
+
+}
