@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class DetectArea : MonoBehaviour
 {
-    public ActorControl mParentActorControl;
+    public FlightObjectControl mParentActorControl;
 
 
 }

@@ -86,7 +86,7 @@ public class FlightObject : ObjectBase
     public Image mHPGauge;
 
     private WaitForSeconds mDelayCrash = new WaitForSeconds(0.2f);
-    public void HitDamage(int tDamage, int tFlight_Num, ActorControl tUser = null, SOControl tObject = null, System.Action tAction = null)
+    public void HitDamage(int tDamage, int tFlight_Num, FlightObjectControl tUser = null, ScoreObjectControl tObject = null, System.Action tAction = null)
     {
         if (!mIsDestory)
         {
@@ -108,7 +108,7 @@ public class FlightObject : ObjectBase
                         {
                             if (!tUser.mIsDead)
                             {
-                                tUser.GetScore(mFlight_Level * 10, mFlight_Level * 10, mIsAI, mFlight_NickName);
+                                tUser.GetScore(mFlight_Level * 10, mIsAI, mFlight_NickName);
                             }
                         }
 
@@ -134,7 +134,7 @@ public class FlightObject : ObjectBase
         }
     }
 
-    public void HitDamage(int tDamage, float tDamageCoolTime, System.Action tAction = null, ActorControl tUser = null, SOControl tObject = null)
+    public void HitDamage(int tDamage, float tDamageCoolTime, System.Action tAction = null, FlightObjectControl tUser = null, ScoreObjectControl tObject = null)
     {
         if (!mIsDestory)
         {
@@ -150,7 +150,7 @@ public class FlightObject : ObjectBase
                     {
                         if (!tUser.mIsDead)
                         {
-                            tUser.GetScore(mFlight_Level * 10, mFlight_Level * 10, mIsAI, mFlight_NickName);
+                            tUser.GetScore(mFlight_Level * 10, mIsAI, mFlight_NickName);
                         }
                         if (!mIsAI)
                         {

@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using TMPro;
+using Assets.SimpleAndroidNotifications;
 
 public class GameManager : Singleton<GameManager>
 {

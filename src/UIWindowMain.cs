@@ -65,7 +65,7 @@ public class UIWindowMain : UIWindow
         mUserCoin_Text.SetText(GameManager.GetUser_Coin().ToString());
 
         GameManager.LoadData_LastNickName();
-        if(GameManager.mUser_NickName != string.Empty)
+        if(!string.IsNullOrEmpty(GameManager.mUser_NickName))
         {
             mInputField.text = GameManager.mUser_NickName;
             Singleton<GameManager>.instance.SetUser_NickName(mInputField.textComponent);
