@@ -21,7 +21,7 @@ public static class Play
     /// A start of the app: the statics as a new process has them (Unity's domain reload), the
     /// locale and the PlayerPrefs file set, the scene built, and 3 s run to reach the main menu.
     /// </summary>
-    public static void Start(string tLocale = "en_US.UTF-8", bool tIsNewInstall = true, int tSeed = 1)
+    public static void Start(string tLocale = "en_US.UTF-8", bool tIsNewInstall = true, int tSeed = 1, float tWaitSeconds = 3f)
     {
         if (tIsNewInstall)
         {
@@ -37,17 +37,42 @@ public static class Play
         Console.SetOut(Log);
         UnityEngine.Random.InitState(tSeed);
         SceneBuilder.Build();
-        Wait(3f);
+        Wait(tWaitSeconds);
     }
 
     public static void Do(string tCommand) => Program.Execute(tCommand);
     public static void Wait(float tSeconds) => Engine.Run(tSeconds);
+
+    public static string Said => Log.ToString();
+    public static bool IsOpen<T>() where T : UIWindow => UIWindowManager.GetInstance<T>().mIsOpen == true;
+    public static Flight_User Player => GameManager.mPlayerData;
 
     /// <summary>Starts a match with the selected plane and lets it begin.</summary>
     public static void StartMatch()
     {
         Do("click Btn_GameStart");
         Wait(1f);
+    }
+
+    /// <summary>Shoots the player's plane down with a ram of a computer plane, once its spawn shield is gone.</summary>
+    public static void ShootDownPlayer()
+    {
+        Wait(2f);
+        Player.HitCrashDamage(100000, GameManager.mUserList.Find(tFlight => tFlight != Player));
+        Wait(1f);
+    }
+
+    /// <summary>Destroys score objects with the player's shots until the plane reaches the level.</summary>
+    public static void LevelUpPlayer(int tLevel)
+    {
+        foreach (ScoreObjectControl tObject in Resources.FindObjectsOfTypeAll<ScoreObjectControl>())
+        {
+            if (Player.mFlight_Level >= tLevel)
+            {
+                break;
+            }
+            tObject.HitDamage(1000, 0, Player);
+        }
     }
 
     static void Reload(Assembly tAssembly)

@@ -39,7 +39,7 @@ namespace GoogleMobileAds.Api
     /// <summary>The loading state every ad here shares.</summary>
     internal class AdLoad
     {
-        internal const float Seconds = 3f;
+        internal const float Seconds = 2f;
         double mReadyTime = double.MaxValue;
 
         internal void Request(string tWhat)

@@ -270,16 +270,16 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>The object and the children under it that are active themselves.</summary>
         static void Subtree(GameObject tObject, List<GameObject> tList)
         {
-            if (!tObject.mActiveSelf)
-            {
-                return;
-            }
             tList.Add(tObject);
             foreach (Transform tChild in tObject.mTransform.mChildren)
             {
-                Subtree(tChild.mGameObject, tList);
+                if (tChild.mGameObject.mActiveSelf)
+                {
+                    Subtree(tChild.mGameObject, tList);
+                }
             }
         }
 
