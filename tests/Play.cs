@@ -29,15 +29,21 @@ public static class Play
         }
         Environment.SetEnvironmentVariable("PLAYERPREFS_PATH", mPrefsPath);
         Environment.SetEnvironmentVariable("LC_ALL", tLocale);
+        Reload();
+        UnityEngine.Random.InitState(tSeed);
+        SceneBuilder.Build();
+        Wait(tWaitSeconds);
+    }
+
+    /// <summary>A new process with nothing loaded yet; what it prints goes to Log.</summary>
+    public static void Reload()
+    {
         foreach (Type tType in new[] { typeof(GameObject), typeof(GameManager), typeof(SceneBuilder) })
         {
             Reload(tType.Assembly);
         }
         Log = new StringWriter();
         Console.SetOut(Log);
-        UnityEngine.Random.InitState(tSeed);
-        SceneBuilder.Build();
-        Wait(tWaitSeconds);
     }
 
     public static void Do(string tCommand) => Program.Execute(tCommand);
