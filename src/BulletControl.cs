@@ -23,7 +23,7 @@ public class BulletControl : ObjectBase
     {
         if (mThisActive && mOnFire)
         {
-            CachedTransform.Translate(mDirection * mBulletSpeed * GameManager.mGameDeltaTime);
+            CachedTransform.Translate(mDirection * mBulletSpeed * GameManager.mGameDeltaTime, Space.World);
         }
     }
 

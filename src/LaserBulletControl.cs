@@ -41,7 +41,7 @@ public class LaserBulletControl : ObjectBase
         {
             if (mOnFire == true)
             {
-                CachedTransform.Translate(mDirection * mBulletSpeed * GameManager.mGameDeltaTime);
+                CachedTransform.Translate(mDirection * mBulletSpeed * GameManager.mGameDeltaTime, Space.World);
             }
         }
     }

@@ -18,10 +18,10 @@ public class MatchTests
         Assert.Equal(25, GameManager.mUserList.Count(tFlight => tFlight is Flight_AI));
         Vector3 tHeading = (Play.Player.mpFlightHeadTrans.position - Play.Player.mpFlightTrans.position).normalized;
         Assert.True(tHeading.x > 0.9f);
-        Assert.Contains(BulletManager.instance.mTotalBulletList, tBullet => tBullet.mAllyNum == 0);
+        Assert.Contains(BulletManager.instance.mTotalBulletList, tBullet => tBullet.mAllyNum == 0 && tBullet.transform.position.x > Play.Player.transform.position.x + 2f);
 
         ScoreObjectControl tTarget = Resources.FindObjectsOfTypeAll<ScoreObjectControl>().First();
-        tTarget.transform.position = Play.Player.transform.position + tHeading * 8f;
+        tTarget.transform.position = Play.Player.transform.position + tHeading * 14f;
         tTarget.mCurrentHP = 1;
         Play.Wait(1f);
         Assert.True(tTarget.mIsDestroy);
