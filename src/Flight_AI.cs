@@ -176,7 +176,7 @@ public class Flight_AI : FlightObjectControl
             mFlight_Level = 1;
             mSkill_Point = 0;
             mFlight_Grade = 0;
-            InitFlight(mFlightType_Category, mAllyNum);
+            InitFlight(mFlightType_Category, mAllyNum - 1);
         }
         mKillCount = 0;
         StartCoroutine(SpawnAntiDamage());

@@ -137,6 +137,19 @@ public class CombatRuleTests
     }
 
     [Fact]
+    public void AComputerPlaneKeepsItsSideEveryTimeItComesBack()
+    {
+        StartMatchWith(0);
+        Flight_AI tEnemy = Enemy;
+        int tAllyNum = tEnemy.mAllyNum;
+        for (int i = 0; i < 10; i++)
+        {
+            tEnemy.Continue_InitFlight();
+            Assert.Equal(tAllyNum, tEnemy.mAllyNum);
+        }
+    }
+
+    [Fact]
     public void AHitShakesTheCameraAndACoinFlownThroughIsTaken()
     {
         StartMatchWith(0);
