@@ -134,6 +134,14 @@ public class MainMenuTests
         Assert.Equal(250, GameManager.GetUser_Coin());
         Assert.Contains("Purchase failed: coin_7500, PaymentDeclined", Play.Said);
         Assert.Equal("250", UIWindowCoinShop.instance.mCoinShop_UserCoinText.text);
+
+        UnityPurchasing.PaymentDecision = tProduct => true;
+        foreach (string tButton in new[] { "500", "1100", "1725", "3000", "6500", "11250" })
+        {
+            Play.Do("click Btn_PurchaseCoin_" + tButton);
+        }
+        Assert.Equal(250 + 500 + 1100 + 1725 + 3000 + 6500 + 11250, GameManager.GetUser_Coin());
+        Assert.Contains("[analytics] menu buy=11250", Play.Said);
     }
 
     [Fact]

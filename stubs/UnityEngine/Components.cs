@@ -236,29 +236,31 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public bool loop;
-        bool mIsPlaying;
-
-        public bool isPlaying => mIsPlaying && isActiveAndEnabled;
+        bool mIsLooping;
 
         public void Play()
         {
-            mIsPlaying = loop;
-            Hear(clip);
+            mIsLooping = loop;
+            Hear(clip, "");
         }
 
-        public void PlayOneShot(AudioClip clip) => Hear(clip);
+        public void PlayOneShot(AudioClip clip) => Hear(clip, "");
 
         public void Stop()
         {
-            mIsPlaying = false;
+            if (mIsLooping)
+            {
+                mIsLooping = false;
+                Hear(clip, " stops");
+            }
         }
 
-        /// <summary>Prints the clip, as a player would hear it, while an AudioListener is on.</summary>
-        static void Hear(AudioClip tClip)
+        /// <summary>Prints what a player would hear while an AudioListener is on.</summary>
+        static void Hear(AudioClip tClip, string tWhat)
         {
             if (tClip != null && Engine.FindAll<AudioListener>().Exists(tListener => tListener.isActiveAndEnabled))
             {
-                Debug.Log("[sound] " + tClip.name);
+                Debug.Log("[sound] " + tClip.name + tWhat);
             }
         }
     }

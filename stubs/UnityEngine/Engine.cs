@@ -693,7 +693,7 @@ namespace UnityEngine
             {
                 foreach (FieldInfo tField in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if ((tField.IsPublic || tField.IsDefined(typeof(SerializeField))) && !tField.IsNotSerialized && !tField.IsInitOnly
+                    if ((tField.IsPublic || tField.IsDefined(typeof(SerializeField))) && !tField.IsDefined(typeof(NonSerializedAttribute)) && !tField.IsInitOnly
                         && TryCopyValue(tField.GetValue(tSource), tMap, out object tValue))
                     {
                         tField.SetValue(tCopy, tValue);

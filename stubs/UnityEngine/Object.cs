@@ -146,7 +146,6 @@ namespace UnityEngine
 
         public GameObject gameObject => mGameObject;
         public Transform transform => mGameObject?.mTransform;
-        public string tag => mGameObject.tag;
         public bool CompareTag(string tag) => mGameObject.CompareTag(tag);
         public T GetComponent<T>() => mGameObject.GetComponent<T>();
         public T GetComponentInParent<T>() => mGameObject.GetComponentInParent<T>();
@@ -184,11 +183,7 @@ namespace UnityEngine
             set => m_LocalScale = value;
         }
 
-        public Transform parent
-        {
-            get => mParent;
-            set => SetParent(value);
-        }
+        public Transform parent => mParent;
 
         public int childCount => mChildren.Count;
         public Transform GetChild(int index) => mChildren[index];
