@@ -11,6 +11,8 @@ using UnityEngine.UI;
 
 public static class Program
 {
+    const string mUsage = "commands: wait SECONDS, click NAME, type NAME TEXT, stick X Y, release, back, pause, resume, show, quit";
+
     public static void Main(string[] args)
     {
         if (args.Length > 0 && args[0] == "parts")
@@ -26,7 +28,14 @@ public static class Program
             if (tLine.Trim().Length > 0)
             {
                 Console.WriteLine("> " + tLine.Trim());
-                Execute(tLine.Trim());
+                try
+                {
+                    Execute(tLine.Trim());
+                }
+                catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException)
+                {
+                    Console.WriteLine(mUsage);
+                }
             }
         }
     }
@@ -69,7 +78,7 @@ public static class Program
                 Application.Quit();
                 break;
             default:
-                Console.WriteLine("commands: wait SECONDS, click NAME, type NAME TEXT, stick X Y, release, back, pause, resume, show, quit");
+                Console.WriteLine(mUsage);
                 break;
         }
     }
