@@ -19,7 +19,6 @@ namespace UnityEngine
         internal int mEpoch;
 
         public Vector2 offset;
-        public bool isTrigger = true;
 
         public Rigidbody2D attachedRigidbody => GetComponentInParent<Rigidbody2D>();
 
