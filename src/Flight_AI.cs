@@ -145,6 +145,7 @@ public class Flight_AI : FlightObjectControl
                     else
                     {
                         mFlight_Grade = 3;
+                        mIsMaxLevel = true;
                     }
                 }
                 else

@@ -148,6 +148,7 @@ public class Flight_User : FlightObjectControl
                 else
                 {
                     mFlight_Grade = 3;
+                    mIsMaxLevel = true;
 
                 }
             }
@@ -188,6 +189,7 @@ public class Flight_User : FlightObjectControl
 
         mCurrentHP = mMaxHP;
         mObjectAnimator.SetTrigger("ReStart");
+        ColliderEnable();
         StartCoroutine(SpawnAntiDamage());
     }
     public void ActorMoveUpdate()

@@ -24,6 +24,7 @@ public class CombatRuleTests
     {
         StartMatchWith(0);
         Flight_AI tEnemy = GameManager.mUserList.OfType<Flight_AI>().First(tFlight => tFlight.mFlightType_Category == 3);
+        tEnemy.mIsAntiDamage = false;
         double tHP = tEnemy.mCurrentHP;
         Play.Player.mCritical = -1;
         tEnemy.HitDamage(10, 0, Play.Player);
@@ -147,6 +148,28 @@ public class CombatRuleTests
             tEnemy.Continue_InitFlight();
             Assert.Equal(tAllyNum, tEnemy.mAllyNum);
         }
+    }
+
+    [Fact]
+    public void APlaneContinuedAtTheTopLevelScoresOnWithoutLevellingUp()
+    {
+        StartMatchWith(0);
+        int tTopExp = StatData.instance.LevelUp_EXP[44] * 2;
+        Flight_AI tEnemy = Enemy;
+        while (tEnemy.mFlight_Level < 45)
+        {
+            tEnemy.mGetTotalExp = tTopExp;
+            tEnemy.Continue_InitFlight();
+        }
+        tEnemy.GetScore(10, false);
+        Assert.Equal(45, tEnemy.mFlight_Level);
+
+        Play.LevelUpPlayer(7);
+        Play.Player.mGetTotalExp = tTopExp;
+        Play.ShootDownPlayer();
+        Play.Do("click Btn_DoContinue_Coin");
+        Play.Player.GetScore(10, false);
+        Assert.Equal(45, Play.Player.mFlight_Level);
     }
 
     [Fact]
