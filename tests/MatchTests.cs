@@ -67,7 +67,9 @@ public class MatchTests
         Assert.Contains("[analytics] retry retry_ok=1", Play.Said);
         Play.Wait(1f);
         Assert.False(Play.IsOpen<UIWindowContinueMsg>());
+        Assert.False(Play.IsOpen<UIWindowResult>());
         Assert.True(Play.IsOpen<UIWindowInGame>());
+        Assert.True(Play.Player.mCollider.enabled);
     }
 
     [Fact]

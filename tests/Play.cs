@@ -60,12 +60,12 @@ public static class Play
         Wait(1f);
     }
 
-    /// <summary>Shoots the player's plane down with a ram of a computer plane, once its spawn shield is gone.</summary>
+    /// <summary>Shoots the player's plane down with a ram of a computer plane, once its spawn shield is gone, and waits for the window it opens.</summary>
     public static void ShootDownPlayer()
     {
         Wait(2f);
         Player.HitCrashDamage(100000, GameManager.mUserList.Find(tFlight => tFlight != Player));
-        Wait(1f);
+        Wait(0.2f);
     }
 
     /// <summary>Destroys score objects with the player's shots until the plane reaches the level.</summary>

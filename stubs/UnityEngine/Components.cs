@@ -182,9 +182,14 @@ namespace UnityEngine
             }
         }
 
-        public void SetTrigger(string name) => Enter(name);
+        public void SetTrigger(string name) => Play(name);
 
-        public void Play(string stateName) => Enter(stateName);
+        /// <summary>A transition: the events of the clip that is left (one not held by a bool) are dropped.</summary>
+        public void Play(string stateName)
+        {
+            mPending.RemoveAll(tEvent => !mBools.ContainsKey(tEvent.mState));
+            Enter(stateName);
+        }
 
         void Enter(string tState)
         {
