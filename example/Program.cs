@@ -38,6 +38,10 @@ public static class Program
                 }
             }
         }
+        if (!Engine.isQuitting)
+        {
+            Application.Quit();
+        }
     }
 
     /// <summary>Runs one command line.</summary>
@@ -88,13 +92,13 @@ public static class Program
         return tTransform.parent == null ? tTransform.name : PathOf(tTransform.parent) + "/" + tTransform.name;
     }
 
-    /// <summary>Active components of the type whose object is NAME, or NAME's last part under a parent named by its first.</summary>
+    /// <summary>Active components of the type whose object is NAME, or NAME's last part with an object above it named by its first.</summary>
     static List<T> Find<T>(string tName) where T : Component
     {
         string[] tParts = tName.Split('/');
         return Resources.FindObjectsOfTypeAll<T>().Where(tFound => tFound.gameObject.activeInHierarchy
             && tFound.name == tParts[tParts.Length - 1]
-            && (tParts.Length == 1 || ("/" + PathOf(tFound.transform) + "/").Contains("/" + tName + "/"))).ToList();
+            && (tParts.Length == 1 || ("/" + PathOf(tFound.transform.parent) + "/").Contains("/" + tParts[0] + "/"))).ToList();
     }
 
     static T FindOne<T>(string tName, string tWhat) where T : Component
