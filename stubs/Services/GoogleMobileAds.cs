@@ -32,8 +32,6 @@ namespace GoogleMobileAds.Api
 
     public class Reward : EventArgs
     {
-        public string Type;
-        public double Amount;
     }
 
     /// <summary>The loading state every ad here shares.</summary>
@@ -79,7 +77,7 @@ namespace GoogleMobileAds.Api
             mLoad.Consume();
             Debug.Log("[ads] reward video opens, is watched to the end, rewards and closes");
             OnAdOpening?.Invoke(this, EventArgs.Empty);
-            OnAdRewarded?.Invoke(this, new Reward { Type = "coin", Amount = 1 });
+            OnAdRewarded?.Invoke(this, new Reward());
             OnAdClosed?.Invoke(this, EventArgs.Empty);
         }
     }

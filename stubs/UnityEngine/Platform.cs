@@ -116,7 +116,7 @@ namespace UnityEngine
             {
                 if (sValues == null)
                 {
-                    sValues = File.Exists(FilePath)
+                    sValues = File.Exists(FilePath) && new FileInfo(FilePath).Length > 0
                         ? JsonSerializer.Deserialize<Dictionary<string, string>>(File.ReadAllText(FilePath))
                         : new Dictionary<string, string>();
                 }
@@ -191,7 +191,6 @@ namespace UnityEngine
     public class AndroidJavaObject : IDisposable
     {
         readonly string mClassName;
-        AndroidJavaObject mActivity;
 
         public AndroidJavaObject(string className, params object[] args)
         {
@@ -206,7 +205,6 @@ namespace UnityEngine
                     Debug.Log("[toast] " + args[0]);
                     break;
                 case "SetUnityActivity":
-                    mActivity = (AndroidJavaObject)args[0];
                     break;
                 default:
                     Debug.LogError("AndroidJavaObject: no method " + methodName + " on " + mClassName);
