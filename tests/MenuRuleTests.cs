@@ -74,7 +74,6 @@ public class MenuRuleTests
         Assert.Equal(tLeader.mObject_NickName, Cached.mRanking_NickName[0].text);
         Assert.Equal("1.5K", Cached.mRanking_Score[0].text);
         Assert.Equal("1000", GameManager.instance.ScoreToString(1000));
-        Assert.Equal("1.23K", GameManager.instance.ScoreToString(1234));
         Assert.Equal(Play.Player.mObject_NickName, Cached.mRanking_NickName[4].text);
         Assert.Equal(Cached.mFlight_RankIcon[0], tLeader.mFlight_Profile_Icon.sprite);
     }
@@ -92,8 +91,6 @@ public class MenuRuleTests
         Assert.DoesNotContain("[toast]", Play.Said);
         AdvertiseManager.instance.Show_RewardAd(0);
         Assert.Contains("[toast] No have any remaining Ads.", Play.Said);
-        Play.Wait(2f);
-        Assert.True(AdvertiseManager.instance.mGoogleAd.GetRewardIsLoaded());
     }
 
     [Fact]

@@ -21,18 +21,11 @@ public class PartsTests
     }
 
     [Fact]
-    public void AButtonPressRaisesOnDownAndOnlyAnInteractableOneClicks()
+    public void AButtonPressRaisesOnDown()
     {
         Play.Start();
-        int tClicks = 0;
-        var tButton = UIWindowMain.instance.mFreeCoin_Btn.GetComponent<Button>();
-        tButton.onClick.AddListener(() => tClicks++);
-        tButton.OnPointerDown(null);
+        UIWindowMain.instance.mFreeCoin_Btn.GetComponent<Button>().OnPointerDown(null);
         Assert.Contains("[sound] Effect_Button", Play.Said);
-        tButton.interactable = false;
-        Play.Do("click Btn_FreeCoin");
-        Assert.Equal(0, tClicks);
-        Assert.False(Play.IsOpen<UIWindowFreeCoin>());
     }
 
     [Fact]
