@@ -25,7 +25,7 @@ public static class Parts
         var tPlayer3D = World(tScene.transform, "Player3D").AddComponent<Player3DExample>();
         tPlayer3D.joystick = tFloating;
         Transform tSmallPanel = Node(tCanvas, "SmallPanel", 0f, 0f, 0.5f).transform;
-        var tChar = Node(tSmallPanel, "Joystick_Char", 0f, 0f, 1f).AddComponent<Joystick_Char>();
+        var tChar = Node(tSmallPanel, "Joystick_Char", 100f, 0f, 1f).AddComponent<Joystick_Char>();
         var tLauncher = Node(tSmallPanel, "Joystick_Launcher", 0f, 0f, 1f).AddComponent<Joystick_Launcher>();
         tScene.SetActive(true);
         Engine.Step();
@@ -60,10 +60,10 @@ public static class Parts
         tFloating.OnPointerUp(Pointer(600f, 500f));
         Console.WriteLine("FloatingJoystick released: background shown " + tFloating.background.gameObject.activeSelf);
 
-        tChar.DoDrag(Pointer(20f, 0f));
-        Console.WriteLine("Joystick_Char dragged to (20, 0), radius 50: knob at " + tChar.transform.position);
-        tChar.DoDrag(Pointer(0f, 200f));
-        Console.WriteLine("Joystick_Char dragged to (0, 200): knob held at " + tChar.transform.position);
+        tChar.DoDrag(Pointer(70f, 0f));
+        Console.WriteLine("Joystick_Char at (50, 0) dragged to (70, 0), radius 50: knob at " + tChar.transform.position);
+        tChar.DoDrag(Pointer(50f, 200f));
+        Console.WriteLine("Joystick_Char dragged to (50, 200): knob held at " + tChar.transform.position);
         tChar.DragEnd();
         Console.WriteLine("Joystick_Char released: knob back at " + tChar.transform.position);
         tLauncher.DoDrag(Pointer(Screen.width / 2f + 300f, Screen.height / 2f));

@@ -85,7 +85,6 @@ public class FlightObject : ObjectBase
     public GameObject mHPGaugeObject;
     public Image mHPGauge;
 
-    private WaitForSeconds mDelayCrash = new WaitForSeconds(0.2f);
     public void HitDamage(int tDamage, int tFlight_Num, FlightObjectControl tUser = null, ScoreObjectControl tObject = null, System.Action tAction = null)
     {
         if (!mIsDestory)
@@ -180,7 +179,7 @@ public class FlightObject : ObjectBase
                     mHPGauge.fillAmount = (float)(mCurrentHP / mMaxHP);
                     mIsAnitiCrashDamage = true;
                     DoHitAni();
-                    StartCoroutine(DelayCrashDamage());
+                    StartCoroutine(DelayCrashDamage(tDamageCoolTime));
                 }
                 if (tAction != null)
                     tAction();
@@ -190,9 +189,9 @@ public class FlightObject : ObjectBase
         }
     }
 
-    IEnumerator DelayCrashDamage()
+    IEnumerator DelayCrashDamage(float tDamageCoolTime)
     {
-        yield return mDelayCrash;
+        yield return new WaitForSeconds(tDamageCoolTime);
         mIsAnitiCrashDamage = false;
     }
     public virtual void DoDestroyAni()

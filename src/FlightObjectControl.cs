@@ -563,11 +563,6 @@ public class FlightObjectControl : BaseGameObject
                                 CameraShake.shakeCamera();
                             }
                         }
-
-                        if (tAction != null)
-                        {
-                            tAction.Invoke();
-                        }
                     }
                     // 실드 중인 경우
                     else if (mIsShield)
@@ -595,6 +590,11 @@ public class FlightObjectControl : BaseGameObject
                     else if (mIsDash)
                     {
 
+                    }
+
+                    if (tAction != null)
+                    {
+                        tAction.Invoke();
                     }
                 }
                 else

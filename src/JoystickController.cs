@@ -113,7 +113,14 @@ public class JoystickController : Selectable
 
         if (isPressed)
         {
-            Vector2 delta = getMousePositionScreenToWorldPoint(Input.GetTouch(m_currentTouchId).position) - (Vector2)cachedRectTransform.position;
+            // The pressed finger is found by its id, which is not its index; with no touches the mouse is read.
+            Vector2 tPointer = Input.mousePosition;
+            foreach (Touch tTouch in Input.touches)
+            {
+                if (tTouch.fingerId == m_currentTouchId)
+                    tPointer = tTouch.position;
+            }
+            Vector2 delta = getMousePositionScreenToWorldPoint(tPointer) - (Vector2)cachedRectTransform.position;
             Vector2 newPosition = (Vector2)cachedRectTransform.position + delta;
 
             Vector2 deltaPosition = newPosition - (Vector2)cachedRectTransform.position;

@@ -10,6 +10,7 @@ public class Joystick_Char : MonoBehaviour
     void Start()
     {
         mpThisJoystick = transform;
+        mJoystick_FirstPos = mpThisJoystick.position;
         // Radius is half the rect height scaled by the parent's x scale: height 200 at scale 0.5
         // gives 50.
         mJoystick_Radius = (GetComponent<RectTransform>().sizeDelta.y * 0.5f);

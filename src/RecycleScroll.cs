@@ -58,6 +58,7 @@ public class RecycleScroll : ScrollRect {
 
 	protected override void OnEnable()
 	{
+		base.OnEnable();
 		setContentPosition(Vector2.zero);
 	}
 
@@ -203,13 +204,14 @@ public class RecycleScroll : ScrollRect {
 
 	/// <summary>
 	/// Rounds to the nearest slot, for example |-410| / 200 + 0.5 = 2.55, which gives 2. In a
-	/// vertical list, positions above 0.1 lie before the first slot and give -1.
+	/// vertical list, positions above 0.1 lie before the first slot and give -1, and in a horizontal
+	/// list positions below -0.1.
 	/// </summary>
 	public int calculateSlotIndex(float slotPosition)
 	{
 		if (horizontal)
 		{
-			if (slotPosition < 0.1f)
+			if (slotPosition < -0.1f)
 				return -1;
 		}
 		else if (vertical)
@@ -227,8 +229,9 @@ public class RecycleScroll : ScrollRect {
 			return;
 
 		// Movement is summed from frame to frame. A jump made by setContentPosition arrives as one
-		// large delta and is worked off one slot length per loop pass.
-		float moveDelta = horizontal ? content.anchoredPosition.x : content.anchoredPosition.y;
+		// large delta and is worked off one slot length per loop pass. A horizontal content moves
+		// left, to negative x, as it scrolls forward.
+		float moveDelta = horizontal ? -content.anchoredPosition.x : content.anchoredPosition.y;
 		if (moveDelta != m_lastInitSlotPosition)
 		{
 			m_totalMovePosition += moveDelta - m_lastInitSlotPosition;

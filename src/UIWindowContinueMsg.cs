@@ -85,7 +85,7 @@ public class UIWindowContinueMsg : UIWindow
             else
             {
                 mContinueGuage_Img.fillAmount = 0;
-                // The close that follows stops this coroutine through OnAfterClose.
+                // The close that follows stops this coroutine.
                 Btn_CancleContinue();
                 break;
             }
@@ -112,12 +112,19 @@ public class UIWindowContinueMsg : UIWindow
     }
 
     /// <summary>
-    /// Logs retry_ok or retry_cancle from mIsContinue. Forced closes log nothing.
+    /// Logs retry_ok or retry_cancle from mIsContinue when an open window closes. Forced closes log
+    /// nothing. The countdown stops at once, not when the close animation ends.
     /// </summary>
     public override void Close(bool tForce = false)
     {
+        bool tIsOpen = mIsOpen == true;
         base.Close(tForce);
-        if (!tForce)
+        if (mContinueTimer != null)
+        {
+            StopCoroutine(mContinueTimer);
+            mContinueTimer = null;
+        }
+        if (!tForce && tIsOpen)
         {
             if (mIsContinue)
             {

@@ -619,6 +619,8 @@ public class UIWindowMain : UIWindow
 
     public void GetCoinEffect()
     {
+        if (mCoinEffectCoroutine != null)
+            StopCoroutine(mCoinEffectCoroutine);
         mCoinEffectCoroutine = StartCoroutine(CoinEffectRootine());
     }
     /// <summary>

@@ -36,7 +36,9 @@ public class CombatRuleTests
         Assert.Equal(tHP - 30, tEnemy.mCurrentHP);
 
         tEnemy.ActiveShield();
-        tEnemy.HitDamage(20, 0, Play.Player);
+        bool tIsShotSpent = false;
+        tEnemy.HitDamage(20, 0, Play.Player, () => tIsShotSpent = true);
+        Assert.True(tIsShotSpent);
         Assert.Equal(tHP - 30, tEnemy.mCurrentHP);
         Assert.Equal(20, tEnemy.mCurrentShieldHP);
         tEnemy.HitDamage(20, 0, Play.Player);

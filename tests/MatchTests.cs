@@ -1,5 +1,6 @@
 using System.Linq;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using Xunit;
 
 /// <summary>Jobs 5 to 8: a match, the death, the result and giving up.</summary>
@@ -41,6 +42,19 @@ public class MatchTests
         Assert.Equal(GameManager.Rank[0].mObject_NickName, Cached.mRanking_NickName[0].text);
         Assert.Equal(Play.Player.transform, CameraFollowObject.instance.mTargetTransform);
         Assert.True(Vector2.Distance(CameraFollowObject.instance.transform.position, Play.Player.transform.position) < 3f);
+    }
+
+    [Fact]
+    public void TheStickReadsThePressedFingerByItsId()
+    {
+        Play.Start();
+        Play.StartMatch();
+        JoystickController tJoystick = Cached.mJoystickController;
+        Vector2 tCentre = RectTransformUtility.WorldToScreenPoint(Cached.IngameCamera, tJoystick.transform.position);
+        Input.SetTouches(new Touch { fingerId = 1, position = tCentre + new Vector2(0f, 100f) });
+        tJoystick.OnPointerDown(new PointerEventData(null));
+        Play.Wait(0.5f);
+        Assert.True(tJoystick.currentDirection.y > 0.9f);
     }
 
     [Fact]

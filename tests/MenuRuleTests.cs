@@ -14,11 +14,14 @@ public class MenuRuleTests
         GameManager.SetChangeUser_Coin(1000);
         Play.StartMatch();
         Play.LevelUpPlayer(12);
-        foreach (string tCost in new[] { "50", "100" })
+        foreach ((string tCost, float tWait) in new[] { ("50", 0f), ("100", 6.5f) })
         {
             Play.ShootDownPlayer();
             Assert.Equal(tCost, UIWindowContinueMsg.instance.mContinueCost_Text.text);
+            Play.Wait(tWait);
             Play.Do("click Btn_DoContinue_Coin");
+            Play.Wait(0.5f);
+            Assert.False(Play.IsOpen<UIWindowResult>());
             Play.LevelUpPlayer(12);
         }
         Play.ShootDownPlayer();

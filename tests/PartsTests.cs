@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
@@ -16,8 +17,29 @@ public class PartsTests
         Assert.Contains("FixedJoystick half up, 1 s: input (0, 0.5), Player2DExample at (8.00, 4.00, 0.00)", Play.Said);
         Assert.Contains("FloatingJoystick dragged up, 1 s: Player3DExample at (0.00, 0.00, 8.00)", Play.Said);
         Assert.Contains("FloatingJoystick released: background shown False", Play.Said);
-        Assert.Contains("Joystick_Char dragged to (0, 200): knob held at (0.00, 50.00, 0.00)", Play.Said);
+        Assert.Contains("Joystick_Char dragged to (50, 200): knob held at (50.00, 50.00, 0.00)", Play.Said);
+        Assert.Contains("Joystick_Char released: knob back at (50.00, 0.00, 0.00)", Play.Said);
         Assert.Contains("(4.17, 0.00, -10.00) in the world): knob at (4.17, 0.00, -10.00)", Play.Said);
+    }
+
+    [Fact]
+    public void AHorizontalScrollShowsItsFirstEntryAndRecyclesSlotsForward()
+    {
+        Play.Reload();
+        var tScroll = new GameObject("Scroll", typeof(RectTransform)).AddComponent<RecycleScroll>();
+        ((RectTransform)tScroll.transform).sizeDelta = new Vector2(1000f, 300f);
+        tScroll.vertical = false;
+        tScroll.content = (RectTransform)new GameObject("Content", typeof(RectTransform)).transform;
+        tScroll.content.SetParent(tScroll.transform, false);
+        var tSlot = new GameObject("@RoomSlot", typeof(RectTransform)).AddComponent<RecycleScrollSlot>();
+        ((RectTransform)tSlot.transform).sizeDelta = new Vector2(200f, 300f);
+        Resources.Register(tScroll.slotPrefabName, tSlot.gameObject);
+        tScroll.spawnAllSlots(12);
+        Assert.Contains(tScroll.totalSlotList, tEntry => tEntry.currentSlotIndex == 0 && tEntry.gameObject.activeSelf);
+
+        tScroll.content.anchoredPosition = new Vector2(-450f, 0f);
+        Engine.Step();
+        Assert.Equal(new[] { 2, 3, 4, 5, 6, 7, 8 }, tScroll.totalSlotList.Select(tEntry => tEntry.currentSlotIndex).OrderBy(tIndex => tIndex));
     }
 
     [Fact]
