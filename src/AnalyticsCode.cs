@@ -1,7 +1,5 @@
 /// <summary>
-/// Event names and parameter keys for AnalyticsManager.CustomEvent. UIWindowResult and
-/// UIWindowReview write the same strings inline, so editing a value here does not change what they
-/// send.
+/// Event names and parameter keys for AnalyticsManager.CustomEvent.
 /// </summary>
 public static class AnalyticsCode
 {

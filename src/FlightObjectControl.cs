@@ -522,7 +522,7 @@ public class FlightObjectControl : BaseGameObject
                                     Singleton<CachedManager>.instance.mUserKilledByNickName_String = tObject.mObject_NickName;
 
                                     Singleton<AnalyticsManager>.instance.CustomEvent(
-                                        "Ingame", "gameover_ai", 0);
+                                        AnalyticsCode.InGame, AnalyticsCode.InGame_GameOver_AI, 0);
                                 }
                             }
                             else
@@ -533,7 +533,7 @@ public class FlightObjectControl : BaseGameObject
                                     Singleton<CachedManager>.instance.mUserKilledByNickName_String = tObject.mObject_NickName;
 
                                     Singleton<AnalyticsManager>.instance.CustomEvent(
-                                        "Ingame", "gameover_obj", 0);
+                                        AnalyticsCode.InGame, AnalyticsCode.InGame_GameOver_Object, 0);
                                 }
                             }
 
@@ -621,7 +621,7 @@ public class FlightObjectControl : BaseGameObject
                                     Singleton<CachedManager>.instance.mUserKilledByNickName_String = tObject.mObject_NickName;
 
                                     Singleton<AnalyticsManager>.instance.CustomEvent(
-                                        "Ingame", "gameover_ai", 0);
+                                        AnalyticsCode.InGame, AnalyticsCode.InGame_GameOver_AI, 0);
                                 }
                             }
                             else
@@ -632,7 +632,7 @@ public class FlightObjectControl : BaseGameObject
                                     Singleton<CachedManager>.instance.mUserKilledByNickName_String = tObject.mObject_NickName;
 
                                     Singleton<AnalyticsManager>.instance.CustomEvent(
-                                        "Ingame", "gameover_obj", 0);
+                                        AnalyticsCode.InGame, AnalyticsCode.InGame_GameOver_Object, 0);
                                 }
                             }
 
@@ -728,7 +728,7 @@ public class FlightObjectControl : BaseGameObject
                             Singleton<CachedManager>.instance.mUserKilledByNickName_String =tObject.mObject_NickName;
 
                             Singleton<AnalyticsManager>.instance.CustomEvent(
-                                "Ingame", "gameover_ai", 0);
+                                AnalyticsCode.InGame, AnalyticsCode.InGame_GameOver_AI, 0);
                         }
                     }
                     else
@@ -743,7 +743,7 @@ public class FlightObjectControl : BaseGameObject
                                 tObject.mObject_NickName;
 
                             Singleton<AnalyticsManager>.instance.CustomEvent(
-                                "Ingame", "gameover_obj", 0);
+                                AnalyticsCode.InGame, AnalyticsCode.InGame_GameOver_Object, 0);
                         }
                     }
                     if (mSubFlight_Skill != null)

@@ -1,6 +1,5 @@
 /// <summary>
-/// Play Games achievement and leaderboard IDs. They must match the console entries exactly. The
-/// leaderboard ID also appears inline in UIWindowResult.
+/// Play Games achievement and leaderboard IDs. They must match the console entries exactly.
 /// </summary>
 public static class GPGSIds
 {

@@ -399,7 +399,7 @@ public class GameManager : Singleton<GameManager>
         {
             StopCoroutine(mUserGamePlayTimer);
             mUserGamePlayTimer = null;
-            Singleton<AnalyticsManager>.instance.CustomEvent("game over", "playtime", (int)mUserGamePlayTime);
+            Singleton<AnalyticsManager>.instance.CustomEvent(AnalyticsCode.GameOver, AnalyticsCode.GameOver_PlayTime, (int)mUserGamePlayTime);
             mUserGamePlayTime = 0f;
         }
     }

@@ -68,7 +68,7 @@ public class UIWindowCoinShop : UIWindow
     public void Btn_PurchaseCoin_500()
     {
         // This id has to match the one that leads to Purchase_Reward_Coin_500.
-        PurchaseManager.instance.Purchase("coin_500");
+        PurchaseManager.instance.Purchase(ProductIDs.mProductID_0);
     }
     public void Purchase_Reward_Coin_500()
     {
@@ -81,18 +81,18 @@ public class UIWindowCoinShop : UIWindow
         // "menu". The same rule applies in every reward method.
         if (GameManager.mIsActive_Continue)
         {
-            AnalyticsManager.instance.CustomEvent("retry", "buy", 500);
+            AnalyticsManager.instance.CustomEvent(AnalyticsCode.Retry, AnalyticsCode.Retry_CoinBuy, 500);
         }
         else
         {
-            AnalyticsManager.instance.CustomEvent("menu", "buy", 500);
+            AnalyticsManager.instance.CustomEvent(AnalyticsCode.Menu, AnalyticsCode.Menu_CoinBuy, 500);
         }
     }
 
     //Buy Coin 1,100
     public void Btn_PurchaseCoin_1100()
     {
-        PurchaseManager.instance.Purchase("coin_1000");
+        PurchaseManager.instance.Purchase(ProductIDs.mProductID_1);
     }
     public void Purchase_Reward_Coin_1100()
     {
@@ -103,18 +103,18 @@ public class UIWindowCoinShop : UIWindow
 
         if (GameManager.mIsActive_Continue)
         {
-            AnalyticsManager.instance.CustomEvent("retry", "buy", 1100);
+            AnalyticsManager.instance.CustomEvent(AnalyticsCode.Retry, AnalyticsCode.Retry_CoinBuy, 1100);
         }
         else
         {
-            AnalyticsManager.instance.CustomEvent("menu", "buy", 1100);
+            AnalyticsManager.instance.CustomEvent(AnalyticsCode.Menu, AnalyticsCode.Menu_CoinBuy, 1100);
         }
     }
 
     //Buy Coin 1,725
     public void Btn_PurchaseCoin_1725()
     {
-        PurchaseManager.instance.Purchase("coin_1500");
+        PurchaseManager.instance.Purchase(ProductIDs.mProductID_2);
     }
     public void Purchase_Reward_Coin_1725()
     {
@@ -126,18 +126,18 @@ public class UIWindowCoinShop : UIWindow
 
         if (GameManager.mIsActive_Continue)
         {
-            AnalyticsManager.instance.CustomEvent("retry", "buy", 1725);
+            AnalyticsManager.instance.CustomEvent(AnalyticsCode.Retry, AnalyticsCode.Retry_CoinBuy, 1725);
         }
         else
         {
-            AnalyticsManager.instance.CustomEvent("menu", "buy", 1725);
+            AnalyticsManager.instance.CustomEvent(AnalyticsCode.Menu, AnalyticsCode.Menu_CoinBuy, 1725);
         }
     }
 
     //Buy Coin 3,000
     public void Btn_PurchaseCoin_3000()
     {
-        PurchaseManager.instance.Purchase("coin_2500");
+        PurchaseManager.instance.Purchase(ProductIDs.mProductID_3);
     }
     public void Purchase_Reward_Coin_3000()
     {
@@ -148,18 +148,18 @@ public class UIWindowCoinShop : UIWindow
 
         if (GameManager.mIsActive_Continue)
         {
-            AnalyticsManager.instance.CustomEvent("retry", "buy", 3000);
+            AnalyticsManager.instance.CustomEvent(AnalyticsCode.Retry, AnalyticsCode.Retry_CoinBuy, 3000);
         }
         else
         {
-            AnalyticsManager.instance.CustomEvent("menu", "buy", 3000);
+            AnalyticsManager.instance.CustomEvent(AnalyticsCode.Menu, AnalyticsCode.Menu_CoinBuy, 3000);
         }
     }
 
     //Buy Coin 6,500
     public void Btn_PurchaseCoin_6500()
     {
-        PurchaseManager.instance.Purchase("coin_5000");
+        PurchaseManager.instance.Purchase(ProductIDs.mProductID_4);
     }
     public void Purchase_Reward_Coin_6500()
     {
@@ -171,18 +171,18 @@ public class UIWindowCoinShop : UIWindow
 
         if (GameManager.mIsActive_Continue)
         {
-            AnalyticsManager.instance.CustomEvent("retry", "buy", 6500);
+            AnalyticsManager.instance.CustomEvent(AnalyticsCode.Retry, AnalyticsCode.Retry_CoinBuy, 6500);
         }
         else
         {
-            AnalyticsManager.instance.CustomEvent("menu", "buy", 6500);
+            AnalyticsManager.instance.CustomEvent(AnalyticsCode.Menu, AnalyticsCode.Menu_CoinBuy, 6500);
         }
     }
 
     //Buy Coin 11,250
     public void Btn_PurchaseCoin_11250()
     {
-        PurchaseManager.instance.Purchase("coin_7500");
+        PurchaseManager.instance.Purchase(ProductIDs.mProductID_5);
     }
     public void Purchase_Reward_Coin_11250()
     {
@@ -194,11 +194,11 @@ public class UIWindowCoinShop : UIWindow
 
         if (GameManager.mIsActive_Continue)
         {
-            AnalyticsManager.instance.CustomEvent("retry", "buy", 11250);
+            AnalyticsManager.instance.CustomEvent(AnalyticsCode.Retry, AnalyticsCode.Retry_CoinBuy, 11250);
         }
         else
         {
-            AnalyticsManager.instance.CustomEvent("menu", "buy", 11250);
+            AnalyticsManager.instance.CustomEvent(AnalyticsCode.Menu, AnalyticsCode.Menu_CoinBuy, 11250);
         }
     }
 }

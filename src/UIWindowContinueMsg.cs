@@ -54,7 +54,7 @@ public class UIWindowContinueMsg : UIWindow
     {
         base.OnAfterOpen();
         SoundManager.instance.Effect_MenuWindow_Pop();
-        AnalyticsManager.instance.CustomEvent("retry", "level", GameManager.mPlayerData.mFlight_Level);
+        AnalyticsManager.instance.CustomEvent(AnalyticsCode.Retry, AnalyticsCode.Retry_Level, GameManager.mPlayerData.mFlight_Level);
         // Starts the countdown only if none is running. A restart keeps the remaining gauge.
         if (mContinueTimer == null)
         {
@@ -128,11 +128,11 @@ public class UIWindowContinueMsg : UIWindow
         {
             if (mIsContinue)
             {
-                AnalyticsManager.instance.CustomEvent("retry", "retry_ok", GameManager.mContinueCount);
+                AnalyticsManager.instance.CustomEvent(AnalyticsCode.Retry, AnalyticsCode.Retry_OK, GameManager.mContinueCount);
             }
             else
             {
-                AnalyticsManager.instance.CustomEvent("retry", "retry_cancle", GameManager.mContinueCount);
+                AnalyticsManager.instance.CustomEvent(AnalyticsCode.Retry, AnalyticsCode.Retry_Cancle, GameManager.mContinueCount);
             }
         }
     }
@@ -170,7 +170,7 @@ public class UIWindowContinueMsg : UIWindow
         else
         {
             // Too few coins opens the shop and pauses the countdown. Closing the shop resumes it.
-            AnalyticsManager.instance.CustomEvent("retry", "shop_open", 0);
+            AnalyticsManager.instance.CustomEvent(AnalyticsCode.Retry, AnalyticsCode.Retry_Shop_Open, 0);
             UIWindowCoinShop.instance.Open();
             if (mContinueTimer != null)
             {
@@ -182,7 +182,7 @@ public class UIWindowContinueMsg : UIWindow
 
     public void Btn_OpenCoinShop()
     {
-        AnalyticsManager.instance.CustomEvent("retry", "shop_open", 0);
+        AnalyticsManager.instance.CustomEvent(AnalyticsCode.Retry, AnalyticsCode.Retry_Shop_Open, 0);
         UIWindowCoinShop.instance.Open();
         if (mContinueTimer != null)
         {

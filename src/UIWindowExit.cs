@@ -27,13 +27,13 @@ public class UIWindowExit : UIWindow
         if (!tForce)
         {
             AdvertiseManager.instance.Close_HalfAd();
-            AnalyticsManager.instance.CustomEvent("exit", "cancle", 0);
+            AnalyticsManager.instance.CustomEvent(AnalyticsCode.Exit, AnalyticsCode.Exit_Cancle, 0);
         }
     }
 
     public void Btn_GameExit()
     {
-        AnalyticsManager.instance.CustomEvent("exit", "ok", 0);
+        AnalyticsManager.instance.CustomEvent(AnalyticsCode.Exit, AnalyticsCode.Exit_OK, 0);
         // Saves before quitting so the data is written.
         GameManager.SaveData();
         Application.Quit();
@@ -42,7 +42,7 @@ public class UIWindowExit : UIWindow
     public void Btn_MoreGame()
     {
         Application.OpenURL("https://play.google.com/store/apps/dev?id=0000000000000000000");
-        AnalyticsManager.instance.CustomEvent("exit", "moregame", 0);
+        AnalyticsManager.instance.CustomEvent(AnalyticsCode.Exit, AnalyticsCode.Exit_MoreGame, 0);
     }
 
     public void Btn_WindowClose()

@@ -37,13 +37,13 @@ public class UIWindowFreeCoin : UIWindow
             if (mIsGetReward)
             {
                 GameManager.SetChangeUser_Coin(100);
-                AnalyticsManager.instance.CustomEvent("free_coin", "ad_get", 0);
+                AnalyticsManager.instance.CustomEvent(AnalyticsCode.FreeCoin, AnalyticsCode.FreeCoin_Ad_Get, 0);
             }
             else
             {
                 GameManager.SetChangeUser_Coin(50);
                 AdvertiseManager.instance.Show_InterstitialAd(false);
-                AnalyticsManager.instance.CustomEvent("free_coin", "get", 0);
+                AnalyticsManager.instance.CustomEvent(AnalyticsCode.FreeCoin, AnalyticsCode.FreeCoin_Get, 0);
             }
             UIWindowMain.instance.GetCoinEffect();
 

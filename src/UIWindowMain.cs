@@ -120,7 +120,7 @@ public class UIWindowMain : UIWindow
     public void Btn_MoreGame()
     {
         Application.OpenURL("https://play.google.com/store/apps/dev?id=DEVELOPER_ID");
-        Singleton<AnalyticsManager>.instance.CustomEvent("menu", "moregame", 0);
+        Singleton<AnalyticsManager>.instance.CustomEvent(AnalyticsCode.Menu, AnalyticsCode.Menu_MoreGame, 0);
     }
 
     public void Btn_Option()
@@ -131,7 +131,7 @@ public class UIWindowMain : UIWindow
     public void Btn_Share()
     {
         GeneralShare share = new GeneralShare();
-        Singleton<AnalyticsManager>.instance.CustomEvent("menu", "share", 0);
+        Singleton<AnalyticsManager>.instance.CustomEvent(AnalyticsCode.Menu, AnalyticsCode.Menu_Share, 0);
         share.shareText(string.Empty, "https://play.google.com/store/apps/details?id=com.garnemex.s1945.io");
     }
 
@@ -140,7 +140,7 @@ public class UIWindowMain : UIWindow
         if (GameManager.mIsGoogleLogin)
         { 
             Singleton<GoogleManager>.instance.Show_Achievements();
-            Singleton<AnalyticsManager>.instance.CustomEvent("menu", "Achievements", 0);
+            Singleton<AnalyticsManager>.instance.CustomEvent(AnalyticsCode.Menu, AnalyticsCode.Menu_Achievements, 0);
         }
         else
         {
@@ -152,8 +152,8 @@ public class UIWindowMain : UIWindow
     {
         if (GameManager.mIsGoogleLogin)
         {
-            Singleton<GoogleManager>.instance.Show_Leaderboard_ID("CgkIv-iw27IEEAIQIQ");
-            Singleton<AnalyticsManager>.instance.CustomEvent("menu", "leaderboard", 0);
+            Singleton<GoogleManager>.instance.Show_Leaderboard_ID(GPGSIds.leaderboard_best_score);
+            Singleton<AnalyticsManager>.instance.CustomEvent(AnalyticsCode.Menu, AnalyticsCode.Menu_LeaderBoard, 0);
         }
         else
         {
@@ -210,7 +210,7 @@ public class UIWindowMain : UIWindow
                 Singleton<GameManager>.instance.SetUser_NickName(mInputField.textComponent);
             }
 
-            Singleton<AnalyticsManager>.instance.CustomEvent("menu", "start", GameManager.mActor_FlightType);
+            Singleton<AnalyticsManager>.instance.CustomEvent(AnalyticsCode.Menu, AnalyticsCode.Menu_GameStart, GameManager.mActor_FlightType);
             GameSceneManager.ChangeScene(GameSceneManager.SceneType.InGame);
         }
         else
@@ -253,7 +253,7 @@ public class UIWindowMain : UIWindow
             Singleton<GameManager>.instance.SetUser_NickName(mInputField.textComponent);
         }
 
-        Singleton<AnalyticsManager>.instance.CustomEvent("menu", "ad_start", GameManager.mActor_FlightType);
+        Singleton<AnalyticsManager>.instance.CustomEvent(AnalyticsCode.Menu, AnalyticsCode.Menu_Ad_Start, GameManager.mActor_FlightType);
         GameSceneManager.ChangeScene(GameSceneManager.SceneType.InGame);
     }
 
@@ -280,7 +280,7 @@ public class UIWindowMain : UIWindow
         Debug.Log(mNum_0.ToString() + "  :  " + LanguageScript.mNickName[mNum_0] + "   , " + mNum_1.ToString() + "  :  " + LanguageScript.mNickName[mNum_1]);
         Singleton<GameManager>.instance.SetUser_NickName(mInputField.textComponent);
 
-        Singleton<AnalyticsManager>.instance.CustomEvent("menu", "nick_random", 0);
+        Singleton<AnalyticsManager>.instance.CustomEvent(AnalyticsCode.Menu, AnalyticsCode.Menu_Nick_Random, 0);
     }
 
     public void Btn_PlusGold()
@@ -288,7 +288,7 @@ public class UIWindowMain : UIWindow
         Debug.Log("!!");
         UIWindowCoinShop.instance.Open();
         
-        Singleton<AnalyticsManager>.instance.CustomEvent("menu", "shop_open", 0);
+        Singleton<AnalyticsManager>.instance.CustomEvent(AnalyticsCode.Menu, AnalyticsCode.Menu_Shop_Open, 0);
     }
 
     /// <summary>
@@ -457,7 +457,7 @@ public class UIWindowMain : UIWindow
 
     public void Set_NickName_End()
     {
-        Singleton<AnalyticsManager>.instance.CustomEvent("menu", "nick_write", 0);
+        Singleton<AnalyticsManager>.instance.CustomEvent(AnalyticsCode.Menu, AnalyticsCode.Menu_Nick_Write, 0);
     }
 
     /// <summary>
@@ -497,9 +497,9 @@ public class UIWindowMain : UIWindow
                     Singleton<CachedManager>.instance.mMainTrialAd_Icon.SetActive(false);
                     if (GameManager.mIsGoogleLogin)
                     {
-                        Singleton<GoogleManager>.instance.Active_Achievements("CgkIv-iw27IEEAIQBg");
+                        Singleton<GoogleManager>.instance.Active_Achievements(GPGSIds.achievement_flying_pancakes_open);
                     }
-                    Singleton<AnalyticsManager>.instance.CustomEvent("menu", "get_plane", GameManager.mActor_FlightType);
+                    Singleton<AnalyticsManager>.instance.CustomEvent(AnalyticsCode.Menu, AnalyticsCode.Menu_Get_Plane, GameManager.mActor_FlightType);
                 }
                 break;
 
@@ -521,9 +521,9 @@ public class UIWindowMain : UIWindow
                     Singleton<CachedManager>.instance.mMainTrialAd_Icon.SetActive(false);
                     if (GameManager.mIsGoogleLogin)
                     {
-                        Singleton<GoogleManager>.instance.Active_Achievements("CgkIv-iw27IEEAIQBw");
+                        Singleton<GoogleManager>.instance.Active_Achievements(GPGSIds.achievement_hayate_open);
                     }
-                    Singleton<AnalyticsManager>.instance.CustomEvent("menu", "get_plane", GameManager.mActor_FlightType);
+                    Singleton<AnalyticsManager>.instance.CustomEvent(AnalyticsCode.Menu, AnalyticsCode.Menu_Get_Plane, GameManager.mActor_FlightType);
                 }
                 else
                 {
@@ -549,9 +549,9 @@ public class UIWindowMain : UIWindow
                     Singleton<CachedManager>.instance.mMainTrialAd_Icon.SetActive(false);
                     if (GameManager.mIsGoogleLogin)
                     {
-                        Singleton<GoogleManager>.instance.Active_Achievements("CgkIv-iw27IEEAIQCA");
+                        Singleton<GoogleManager>.instance.Active_Achievements(GPGSIds.achievement_fockewulf_open);
                     }
-                    Singleton<AnalyticsManager>.instance.CustomEvent("menu", "get_plane", GameManager.mActor_FlightType);
+                    Singleton<AnalyticsManager>.instance.CustomEvent(AnalyticsCode.Menu, AnalyticsCode.Menu_Get_Plane, GameManager.mActor_FlightType);
                 }
                 else
                 {
@@ -562,11 +562,11 @@ public class UIWindowMain : UIWindow
             // For types 4 and 5 this only starts the store purchase. The unlock itself is done in
             // Purchase_FlightType_4 and Purchase_FlightType_5.
             case 4:
-                PurchaseManager.instance.Purchase("shinden");
+                PurchaseManager.instance.Purchase(ProductIDs.mProductID_6);
                 break;
 
             case 5:
-                PurchaseManager.instance.Purchase("mosquito");
+                PurchaseManager.instance.Purchase(ProductIDs.mProductID_7);
                 break;
         }
     }
@@ -589,9 +589,9 @@ public class UIWindowMain : UIWindow
         Singleton<CachedManager>.instance.mMainTrialAd_Icon.SetActive(false);
         if (GameManager.mIsGoogleLogin)
         {
-            Singleton<GoogleManager>.instance.Active_Achievements("CgkIv-iw27IEEAIQCQ");
+            Singleton<GoogleManager>.instance.Active_Achievements(GPGSIds.achievement_shinden_open);
         }
-        Singleton<AnalyticsManager>.instance.CustomEvent("menu", "get_plane", GameManager.mActor_FlightType);
+        Singleton<AnalyticsManager>.instance.CustomEvent(AnalyticsCode.Menu, AnalyticsCode.Menu_Get_Plane, GameManager.mActor_FlightType);
     }
 
     /// <summary>
@@ -612,9 +612,9 @@ public class UIWindowMain : UIWindow
         Singleton<CachedManager>.instance.mMainTrialAd_Icon.SetActive(false);
         if (GameManager.mIsGoogleLogin)
         {
-            Singleton<GoogleManager>.instance.Active_Achievements("CgkIv-iw27IEEAIQCg");
+            Singleton<GoogleManager>.instance.Active_Achievements(GPGSIds.achievement_mosquito_open);
         }
-        Singleton<AnalyticsManager>.instance.CustomEvent("menu", "get_plane", GameManager.mActor_FlightType);
+        Singleton<AnalyticsManager>.instance.CustomEvent(AnalyticsCode.Menu, AnalyticsCode.Menu_Get_Plane, GameManager.mActor_FlightType);
     }
 
     public void GetCoinEffect()

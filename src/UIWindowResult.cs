@@ -65,14 +65,14 @@ public class UIWindowResult : UIWindow
 			mFlightSkill_Text.SetText(Singleton<CachedManager>.instance.mMainSkillName[GameManager.mActor_FlightType]);
 			Singleton<CachedManager>.instance.mResult_Score_Text.SetText(GameManager.mPlayerData.mGetTotalExp.ToString());
 			// Each figure shown is also sent as a "game over" event with the same value.
-			Singleton<AnalyticsManager>.instance.CustomEvent("game over", "score", GameManager.mPlayerData.mGetTotalExp);
+			Singleton<AnalyticsManager>.instance.CustomEvent(AnalyticsCode.GameOver, AnalyticsCode.GameOver_Score, GameManager.mPlayerData.mGetTotalExp);
 			Singleton<CachedManager>.instance.mResult_Kill_Text.SetText(GameManager.mPlayerData.mKillCount.ToString());
-			Singleton<AnalyticsManager>.instance.CustomEvent("game over", "kill", GameManager.mPlayerData.mKillCount);
+			Singleton<AnalyticsManager>.instance.CustomEvent(AnalyticsCode.GameOver, AnalyticsCode.GameOver_Kill, GameManager.mPlayerData.mKillCount);
 			Singleton<CachedManager>.instance.mResult_Level_Text.SetText(GameManager.mPlayerData.mFlight_Level.ToString());
-			Singleton<AnalyticsManager>.instance.CustomEvent("game over", "level", GameManager.mPlayerData.mFlight_Level);
+			Singleton<AnalyticsManager>.instance.CustomEvent(AnalyticsCode.GameOver, AnalyticsCode.GameOver_Level, GameManager.mPlayerData.mFlight_Level);
 			Singleton<CachedManager>.instance.mResult_Coin_Text.SetText(GameManager.mPlayerData.mGetTotalCoin.ToString());
-			Singleton<AnalyticsManager>.instance.CustomEvent("game over", "coin", GameManager.mPlayerData.mGetTotalCoin);
-			Singleton<AnalyticsManager>.instance.CustomEvent("game over", "special", GameManager.mActor_UseSpecialCount);
+			Singleton<AnalyticsManager>.instance.CustomEvent(AnalyticsCode.GameOver, AnalyticsCode.GameOver_Coin, GameManager.mPlayerData.mGetTotalCoin);
+			Singleton<AnalyticsManager>.instance.CustomEvent(AnalyticsCode.GameOver, AnalyticsCode.GameOver_Special, GameManager.mActor_UseSpecialCount);
 			mCoinAd_Btn.SetActive(true);
 			// The exit button sits left of centre beside the ad button. GetCoinReward moves it to
 			// x 0 once that button hides.
@@ -89,11 +89,10 @@ public class UIWindowResult : UIWindow
 				mUser_BestScore_Img.enabled = true;
 				GameManager.mUser_BestScore = GameManager.mPlayerData.mGetTotalExp;
 				GameManager.SaveData_BestScore();
-				// The score is submitted only for a signed-in Google player. The ID is the same
-				// string as GPGSIds.leaderboard_best_score, so change both together.
+				// The score is submitted only for a signed-in Google player.
 				if (GameManager.mIsGoogleLogin)
 				{
-					Singleton<GoogleManager>.instance.Input_LeaderboardData("CgkIv-iw27IEEAIQIQ", GameManager.mUser_BestScore);
+					Singleton<GoogleManager>.instance.Input_LeaderboardData(GPGSIds.leaderboard_best_score, GameManager.mUser_BestScore);
 				}
 			}
 			// Kills follow the same strictly-greater rule, but the best is only saved locally.
@@ -141,7 +140,7 @@ public class UIWindowResult : UIWindow
 	{
 		if (!this.mUser_Bonus_Img.enabled)
 		{
-			Singleton<AnalyticsManager>.instance.CustomEvent("game over", "exit", 0);
+			Singleton<AnalyticsManager>.instance.CustomEvent(AnalyticsCode.GameOver, AnalyticsCode.GameOver_Exit, 0);
 		}
 		Singleton<GameManager>.instance.DeleteUser_InGame();
 		base.Close(false);
@@ -169,6 +168,6 @@ public class UIWindowResult : UIWindow
 		GameManager.SetChangeUser_Coin(50);
 		mResult_ExitBtn_Trans.localPosition = new Vector2(0f, -253f);
 		mUser_Bonus_Img.enabled = true;
-		Singleton<AnalyticsManager>.instance.CustomEvent("game over", "ad_bonus", 0);
+		Singleton<AnalyticsManager>.instance.CustomEvent(AnalyticsCode.GameOver, AnalyticsCode.GameOver_Ad_Bonus, 0);
 	}
 }

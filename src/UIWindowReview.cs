@@ -36,12 +36,12 @@ public class UIWindowReview : UIWindow
 
 	public void Cancle_Review()
 	{
-		Singleton<AnalyticsManager>.instance.CustomEvent("review", "cancle", 0);
+		Singleton<AnalyticsManager>.instance.CustomEvent(AnalyticsCode.Review, AnalyticsCode.Review_Cancle, 0);
 	}
 
 	public void Btn_GoToReview()
 	{
-		Singleton<AnalyticsManager>.instance.CustomEvent("review", "ok", 0);
+		Singleton<AnalyticsManager>.instance.CustomEvent(AnalyticsCode.Review, AnalyticsCode.Review_OK, 0);
 		// The flag is saved before leaving for the store, so the prompt is never offered again.
 		GameManager.mReviewClear = 1;
 		GameManager.SaveData_UserReview();
