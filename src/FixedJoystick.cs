@@ -16,10 +16,10 @@ public class FixedJoystick : Joystick
 
 	public override void OnDrag(PointerEventData eventData)
 	{
-		Vector2 a = eventData.position - this.joystickPosition;
+		Vector2 direction = eventData.position - this.joystickPosition;
 		// Offsets beyond half the background width are normalised, and smaller ones scale
 		// linearly. With width 200, offset (50,0) gives (0.5,0) and (300,0) gives (1,0).
-		this.inputVector = ((a.magnitude > this.background.sizeDelta.x / 2f) ? a.normalized : (a / (this.background.sizeDelta.x / 2f)));
+		this.inputVector = ((direction.magnitude > this.background.sizeDelta.x / 2f) ? direction.normalized : (direction / (this.background.sizeDelta.x / 2f)));
 		this.ClampJoystick();
 		this.handle.anchoredPosition = this.inputVector * this.background.sizeDelta.x / 2f * this.handleLimit;
 	}

@@ -15,8 +15,8 @@ public class FloatingJoystick : Joystick
 
 	public override void OnDrag(PointerEventData eventData)
 	{
-		Vector2 a = eventData.position - this.joystickCenter;
-		this.inputVector = ((a.magnitude > this.background.sizeDelta.x / 2f) ? a.normalized : (a / (this.background.sizeDelta.x / 2f)));
+		Vector2 direction = eventData.position - this.joystickCenter;
+		this.inputVector = ((direction.magnitude > this.background.sizeDelta.x / 2f) ? direction.normalized : (direction / (this.background.sizeDelta.x / 2f)));
 		this.ClampJoystick();
 		this.handle.anchoredPosition = this.inputVector * this.background.sizeDelta.x / 2f * this.handleLimit;
 	}

@@ -482,7 +482,7 @@ public class GameManager : Singleton<GameManager>
         StartCoroutine(RankRefresh_Timer());
     }
 
-    public void RankSetDisplay(int tNum, bool mIsMyRank)
+    public void RankSetDisplay(int tNum, bool tIsMyRank)
     {
         if (mPlayerData == null)
         {
@@ -491,7 +491,7 @@ public class GameManager : Singleton<GameManager>
 
         CachedManager tCached = Singleton<CachedManager>.instance;
 
-        if (!mIsMyRank)
+        if (!tIsMyRank)
         {
             tCached.mRanking_NickName[tNum].SetText(Rank[tNum].mObject_NickName);
             tCached.mRanking_Score[tNum].SetText(ScoreToString(Rank[tNum].mGetTotalExp));

@@ -14,9 +14,9 @@ public class Joystick_Char : MonoBehaviour
         // Radius is half the rect height scaled by the parent's x scale: height 200 at scale 0.5
         // gives 50.
         mJoystick_Radius = (GetComponent<RectTransform>().sizeDelta.y * 0.5f);
-        float mfScale = transform.parent.GetComponent<RectTransform>().localScale.x;
+        float tScale = transform.parent.GetComponent<RectTransform>().localScale.x;
 
-        mJoystick_Radius *= mfScale;
+        mJoystick_Radius *= tScale;
 
     }
 
@@ -27,13 +27,13 @@ public class Joystick_Char : MonoBehaviour
         Vector3 Cur_Pos2 = Cur_Pos.position;
 
         mJoystick_Vec = (Cur_Pos2 - mJoystick_FirstPos).normalized;
-        var mJoystick_Dist = Vector3.Distance(Cur_Pos2, mJoystick_FirstPos);
+        var tJoystick_Dist = Vector3.Distance(Cur_Pos2, mJoystick_FirstPos);
 
         // The knob follows the pointer inside the radius and stays on the rim beyond it, keeping
         // its direction.
-        if(mJoystick_Dist < mJoystick_Radius)
+        if(tJoystick_Dist < mJoystick_Radius)
         {
-            mpThisJoystick.position = mJoystick_FirstPos + mJoystick_Vec * mJoystick_Dist;
+            mpThisJoystick.position = mJoystick_FirstPos + mJoystick_Vec * tJoystick_Dist;
         }
         else
         {

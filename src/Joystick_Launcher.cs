@@ -14,8 +14,8 @@ public class Joystick_Launcher : MonoBehaviour
         // still snaps it back to this spot.
         mJoystick_FirstPos = mpThisJoystick.position;
         mJoystick_Radius = (GetComponent<RectTransform>().sizeDelta.y * 0.5f);
-        float mfScale = transform.parent.GetComponent<RectTransform>().localScale.x;
-        mJoystick_Radius *= mfScale;
+        float tScale = transform.parent.GetComponent<RectTransform>().localScale.x;
+        mJoystick_Radius *= tScale;
     }
 
     public void DoDrag(BaseEventData tData) // 조이스틱 아이콘 움직임
@@ -26,13 +26,13 @@ public class Joystick_Launcher : MonoBehaviour
         Vector3 Cur_Pos2 = Camera.main.ScreenToWorldPoint(Cur_Pos.position);
 
         mJoystick_Vec = (Cur_Pos2 - mJoystick_FirstPos).normalized;
-        var mJoystick_Dist = Vector3.Distance(Cur_Pos2, mJoystick_FirstPos);
+        var tJoystick_Dist = Vector3.Distance(Cur_Pos2, mJoystick_FirstPos);
 
         // Same clamp as Joystick_Char: inside the radius the knob tracks the pointer, beyond it
         // the knob stays on the rim.
-        if (mJoystick_Dist < mJoystick_Radius)
+        if (tJoystick_Dist < mJoystick_Radius)
         {
-            mpThisJoystick.position = mJoystick_FirstPos + mJoystick_Vec * mJoystick_Dist;
+            mpThisJoystick.position = mJoystick_FirstPos + mJoystick_Vec * tJoystick_Dist;
         }
         else
         {

@@ -10,11 +10,11 @@ public class Player3DExample : MonoBehaviour
 	{
 		// The vertical axis maps to world Z, so movement stays flat. The zero check avoids looking
 		// along a zero vector.
-		Vector3 vector = Vector3.right * this.joystick.Horizontal + Vector3.forward * this.joystick.Vertical;
-		if (vector != Vector3.zero)
+		Vector3 direction = Vector3.right * joystick.Horizontal + Vector3.forward * joystick.Vertical;
+		if (direction != Vector3.zero)
 		{
-			base.transform.rotation = Quaternion.LookRotation(vector);
-			base.transform.Translate(vector * this.moveSpeed * Time.deltaTime, Space.World);
+			transform.rotation = Quaternion.LookRotation(direction);
+			transform.Translate(direction * moveSpeed * Time.deltaTime, Space.World);
 		}
 	}
 }
