@@ -26,7 +26,7 @@ public class HPGaugeObject : ObjectBase
         }
 
         if (mObject.mMaxHP != 0)
-            mHPGaugeImage.fillAmount = ((float)mObject.mCurrentHP / (float)mObject.mMaxHP);
+            mHPGaugeImage.fillAmount = (float)mObject.mCurrentHP / mObject.mMaxHP;
     }
 
     private void Update()

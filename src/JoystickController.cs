@@ -120,10 +120,7 @@ public class JoystickController : Selectable
                 if (tTouch.fingerId == m_currentTouchId)
                     tPointer = tTouch.position;
             }
-            Vector2 delta = getMousePositionScreenToWorldPoint(tPointer) - (Vector2)cachedRectTransform.position;
-            Vector2 newPosition = (Vector2)cachedRectTransform.position + delta;
-
-            Vector2 deltaPosition = newPosition - (Vector2)cachedRectTransform.position;
+            Vector2 deltaPosition = getMousePositionScreenToWorldPoint(tPointer) - (Vector2)cachedRectTransform.position;
 
             // Offset is capped at 2 world units from the base. Lerp clamps t to 1, so with
             // mGameDeltaTime 0.01 the knob covers 30% of the gap per frame, and at 0.04 or more it
